@@ -126,13 +126,14 @@ namespace Intuit.Spc.Foundations.PrimarySpecific.Config {
                     ConstantPrefix.Length, parameterText.Length - ConstantPostfix.Length - ConstantPrefix.Length);
                 if (constants.ContainsKey(parameterKey)) {
                     String value = constants.GetString(parameterKey);
-                    // Backslashes in the value are doubled, and both the placeholder and the value
-                    // go through EscapeDollarSign before ReplaceAll.
-                    String valueEscaped = value.Replace("\\", "\\\\");
+                    // Each '$' of the value is written "$$", the replacement's form of one '$', so the
+                    // value comes out as it was. The placeholder goes through EscapeDollarSign, so
+                    // the pattern matches it literally.
+                    String valueEscaped = value.Replace("$", "$$");
                     String constantText = EscapeDollarSign(parameterText);
                     // Replaces every occurrence of this placeholder at once. A later match of the
                     // same placeholder has nothing left to change.
-                    expandedConstant.ReplaceAll(constantText, EscapeDollarSign(valueEscaped));
+                    expandedConstant.ReplaceAll(constantText, valueEscaped);
                 }
                 else {
                     // One unknown constant makes the whole result null instead of partially
