@@ -126,9 +126,9 @@ namespace Intuit.Spc.Foundations.PrimarySpecific.Config {
                     ConstantPrefix.Length, parameterText.Length - ConstantPostfix.Length - ConstantPrefix.Length);
                 if (constants.ContainsKey(parameterKey)) {
                     String value = constants.GetString(parameterKey);
-                    // Each '$' of the value is written "$$", the replacement's form of one '$', so the
-                    // value comes out as it was. The placeholder goes through EscapeDollarSign, so
-                    // the pattern matches it literally.
+                    // Each '$' of the value is written "$$", the replacement's form of one '$',
+                    // so the value comes out as it was. The placeholder goes through
+                    // EscapeDollarSign, so the pattern matches it literally.
                     String valueEscaped = value.Replace("$", "$$");
                     String constantText = EscapeDollarSign(parameterText);
                     // Replaces every occurrence of this placeholder at once. A later match of the
