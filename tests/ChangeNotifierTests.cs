@@ -1,5 +1,4 @@
 using System;
-using Intuit.Spc.Foundations.Primary.Config.Util;
 using Xunit;
 using static Intuit.Spc.Foundations.Primary.Config.Tests.TestSupport;
 

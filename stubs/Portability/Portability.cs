@@ -90,7 +90,6 @@ namespace Intuit.Spc.Foundations.Portability
 		}
 	}
 
-	[Serializable]
 	public class SpcfInvalidOperationException : InvalidOperationException
 	{
 		public SpcfInvalidOperationException(string message) : base(message)
@@ -98,7 +97,6 @@ namespace Intuit.Spc.Foundations.Portability
 		}
 	}
 
-	[Serializable]
 	public class SpcfIllegalArgumentException : ArgumentException
 	{
 		public SpcfIllegalArgumentException(string message) : base(message)
