@@ -54,11 +54,14 @@ namespace Intuit.Spc.Foundations.Primary.Config.Tests
 			ISpcfConfiguration copy = config.Copy;
 			config.SetString("t", "changed");
 			copy.SetString("extra", "copy only");
+			snapshot.ConfigurationEntries.Remove("t");
+			SpcfImmutableConfiguration.Empty.ConfigurationEntries.Add("t", "shared");
 
 			Assert.Equal("text", snapshot.GetString("t"));
 			Assert.Equal(8, snapshot.Count);
 			Assert.Equal("text", copy.GetString("t"));
 			Assert.False(config.ContainsKey("extra"));
+			Assert.True(SpcfImmutableConfiguration.Empty.IsEmpty());
 		}
 
 		[Fact]
