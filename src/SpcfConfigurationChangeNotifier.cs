@@ -70,8 +70,9 @@ namespace Intuit.Spc.Foundations.Primary.Config
 		public static void RemoveListeners(string moduleId)
 		{
 			CheckModuleIdExists(moduleId);
-			// Runs without taking the lock that the other mutators hold.
-			Listeners.Remove(moduleId);
+			lock(Listeners) {
+				Listeners.Remove(moduleId);
+			}
 		}
 
 		/// <summary>
@@ -89,9 +90,13 @@ namespace Intuit.Spc.Foundations.Primary.Config
 				return;
 			}
 
-			// The lookup runs outside the lock; the name copy refers to the same list, not a
+			// The lookup runs under the lock; the name copy refers to the same list, not a
 			// snapshot.
-			SpcfList<ISpcfConfigurationChangeListener> listeners = Listeners.GetItem(moduleId);
+			SpcfList<ISpcfConfigurationChangeListener> listeners;
+			lock(Listeners)
+			{
+				listeners = Listeners.GetItem(moduleId);
+			}
 			if(listeners != null)
 			{
 				SpcfList<ISpcfConfigurationChangeListener> copy = listeners;
@@ -128,7 +133,11 @@ namespace Intuit.Spc.Foundations.Primary.Config
 			// Unlike the whole-configuration overload, this overload does not compare values, so
 			// every call notifies.
 			SpcfParamValidator.CheckIsNotNull(moduleId, "moduleId");
-			SpcfList<ISpcfConfigurationChangeListener> listeners = Listeners.GetItem(moduleId);
+			SpcfList<ISpcfConfigurationChangeListener> listeners;
+			lock(Listeners)
+			{
+				listeners = Listeners.GetItem(moduleId);
+			}
 			if(listeners != null)
 			{
 				SpcfList<ISpcfConfigurationChangeListener> copy = listeners;
