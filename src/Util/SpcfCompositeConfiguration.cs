@@ -11,7 +11,7 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util
     {
 
         private static readonly SpcfFactory spcfFactory = SpcfFactory.Instance;
-        private SpcfList configList = spcfFactory.CreateArrayList();
+        private SpcfList<ISpcfConfiguration> configList = spcfFactory.CreateArrayList<ISpcfConfiguration>();
         /// <summary>
         /// Built-in in-memory layer; it is always at index 0, so values written through SetEntry
         /// win over every added source.
@@ -82,16 +82,16 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util
             return false;
         }
         
-        public override ISpcfIterator Keys
+        public override ISpcfIterator<string> Keys
         {
             get {
                 int size = configList.Size;
                 // The tree set merges duplicate keys from several layers and yields them in sorted
                 // order.
-                SpcfSet allKeys =  SpcfFactory.Instance.CreateTreeSet();
+                SpcfSet<string> allKeys =  SpcfFactory.Instance.CreateTreeSet<string>();
                 for (int i = 0; i < size; i++) {
                     ISpcfConfiguration config = (ISpcfConfiguration)configList.GetItem(i);
-                    ISpcfIterator it = config.Keys;
+                    ISpcfIterator<string> it = config.Keys;
                     while (it.HasNext()) {
                         allKeys.Add(it.Next());
                     }
