@@ -90,7 +90,8 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util {
         /// </summary>
         public override SpcfMap<string, object> ConfigurationEntries {
             get {
-                // Returns a copy, so changes to it reach neither this snapshot nor the shared Empty.
+                // Returns a copy, so changes to it reach neither this snapshot nor the shared
+                // Empty.
                 SpcfMap<string, object> entries = sFactory.CreateHashMap<string, object>();
                 foreach (SpcfPair<string, object> entry in mConfigCache) {
                     entries.Add(entry.KeyItem, entry.ValueItem);
