@@ -1,7 +1,5 @@
 namespace Intuit.Spc.Foundations.Primary.Config {
 
-    using Intuit.Spc.Foundations.Portability.Collections;
-
     public interface ISpcfLazyConfiguration {
       /// <summary>
       /// Lets a provider be attached after construction, so entries can be loaded later.

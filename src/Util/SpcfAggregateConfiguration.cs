@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using Intuit.Spc.Foundations.Portability;
 using Intuit.Spc.Foundations.Portability.Collections;
 

@@ -1,4 +1,3 @@
-using System;
 using Intuit.Spc.Foundations.Portability.Collections;
 
 namespace Intuit.Spc.Foundations.Primary.Config.Util

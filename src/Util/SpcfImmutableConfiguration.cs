@@ -1,5 +1,4 @@
 using System;
-using Intuit.Spc.Foundations.Portability;
 using Intuit.Spc.Foundations.Portability.Collections;
 
 namespace Intuit.Spc.Foundations.Primary.Config.Util

@@ -1,7 +1,4 @@
 using System;
-using System.Configuration.Assemblies;
-using System.IO.IsolatedStorage;
-using System.Text;
 using System.Text.RegularExpressions;
 using Intuit.Spc.Foundations.Portability;
 using Intuit.Spc.Foundations.Portability.Io;
