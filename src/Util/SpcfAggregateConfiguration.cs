@@ -553,7 +553,7 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util {
                     ISpcfConfiguration tmpConfig = mConfigList.GetItem(i);
                     ISpcfIterator<string> keys = tmpConfig.Keys;
                     while (keys.HasNext()) {
-                        configKeys.Add(keys.Next().ToString());
+                        configKeys.Add(keys.Next());
                     }
                 }
 
@@ -578,7 +578,7 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util {
                     ISpcfConfiguration tmpConfig = mConfigList.GetItem(i);
                     foreach (SpcfPair<string, object> keyValuePair in tmpConfig.ConfigurationEntries) {
                         if (!configMap.ContainsKey(keyValuePair.KeyItem)) {
-                            configMap.Add(keyValuePair.KeyItem.ToString(), keyValuePair.ValueItem);
+                            configMap.Add(keyValuePair.KeyItem, keyValuePair.ValueItem);
                         }
                     }
                 }

@@ -38,11 +38,11 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util
             SpcfParamValidator.CheckIsNotNull(configKey, "configKey");
             int size = configList.Size;
             for (int i = 0; i < size; i++) {
-                ISpcfConfiguration config = (ISpcfConfiguration)configList.GetItem(i);
+                ISpcfConfiguration config = configList.GetItem(i);
                 if (config.ContainsKey(configKey)) {
                     // Earlier sources shadow later ones: if layers 0 and 2 both hold "a", layer
                     // 2's value is never returned.
-                    return ((ISpcfImmutableConfiguration)config).GetEntry(configKey);
+                    return config.GetEntry(configKey);
                 }
             }
             // An absent key raises an exception rather than returning null.
@@ -62,7 +62,7 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util
         {
             int size = configList.Size;
             for (int i = 0; i < size; i++) {
-                ISpcfConfiguration config = (ISpcfConfiguration)configList.GetItem(i);
+                ISpcfConfiguration config = configList.GetItem(i);
                 if (!config.IsEmpty()) {
                     return false;
                 }
@@ -74,7 +74,7 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util
         {
             int size = configList.Size;
             for (int i = 0; i < size; i++) {
-                ISpcfConfiguration config = (ISpcfConfiguration)configList.GetItem(i);
+                ISpcfConfiguration config = configList.GetItem(i);
                 if (config.ContainsKey(key)) {
                     return true;
                 }
@@ -90,7 +90,7 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util
                 // order.
                 SpcfSet<string> allKeys =  SpcfFactory.Instance.CreateTreeSet<string>();
                 for (int i = 0; i < size; i++) {
-                    ISpcfConfiguration config = (ISpcfConfiguration)configList.GetItem(i);
+                    ISpcfConfiguration config = configList.GetItem(i);
                     ISpcfIterator<string> it = config.Keys;
                     while (it.HasNext()) {
                         allKeys.Add(it.Next());

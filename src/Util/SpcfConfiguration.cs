@@ -23,7 +23,7 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util
 		{
 			// Stores a boxed bool, not text; GetBoolean still works because GetString calls
 			// ToString on it.
-			SetEntry(key, System.Convert.ToBoolean(configValue));
+			SetEntry(key, configValue);
 		}
 
 		public virtual void SetDouble(string key, double configValue)
