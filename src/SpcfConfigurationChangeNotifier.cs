@@ -58,8 +58,7 @@ namespace Intuit.Spc.Foundations.Primary.Config
 				SpcfList<ISpcfConfigurationChangeListener> listeners = Listeners.GetItem(moduleId);
 				if(listeners != null)
 				{
-					SpcfList<ISpcfConfigurationChangeListener> copy = listeners;
-					copy.Remove(listener);
+					listeners.Remove(listener);
 				}
 			}
 		}
@@ -90,8 +89,7 @@ namespace Intuit.Spc.Foundations.Primary.Config
 				return;
 			}
 
-			// The lookup runs under the lock; the name copy refers to the same list, not a
-			// snapshot.
+			// The lookup runs under the lock.
 			SpcfList<ISpcfConfigurationChangeListener> listeners;
 			lock(Listeners)
 			{
@@ -99,10 +97,9 @@ namespace Intuit.Spc.Foundations.Primary.Config
 			}
 			if(listeners != null)
 			{
-				SpcfList<ISpcfConfigurationChangeListener> copy = listeners;
 				lock(Listeners)
 				{
-					ISpcfIterator<ISpcfConfigurationChangeListener> listItr = copy.Iterator;
+					ISpcfIterator<ISpcfConfigurationChangeListener> listItr = listeners.Iterator;
 					while(listItr.HasNext())
 					{
 						ISpcfConfigurationChangeListener listener = listItr.Next();
@@ -115,7 +112,7 @@ namespace Intuit.Spc.Foundations.Primary.Config
 						catch(Exception e)
 						{ // need to only catch exceptions here to hide bad consumer's use
 										// of the notification framework.
-							copy.Remove(listener);
+							listeners.Remove(listener);
 							throw new SpcfConfigChangeNotificationException(SpcfClass.ClassNameForObject(listener), moduleId, "A configuration change listener failed and has been removed from Notifier", e);
 						}
 					}
@@ -140,10 +137,9 @@ namespace Intuit.Spc.Foundations.Primary.Config
 			}
 			if(listeners != null)
 			{
-				SpcfList<ISpcfConfigurationChangeListener> copy = listeners;
 				lock(Listeners)
 				{
-					ISpcfIterator<ISpcfConfigurationChangeListener> listItr = copy.Iterator;
+					ISpcfIterator<ISpcfConfigurationChangeListener> listItr = listeners.Iterator;
 					while(listItr.HasNext())
 					{
 						ISpcfConfigurationChangeListener listener = listItr.Next();
@@ -154,7 +150,7 @@ namespace Intuit.Spc.Foundations.Primary.Config
 						catch(Exception e)
 						{ // need to only catch exceptions here to hide bad consumer's use
 										// of the notification framework.
-							copy.Remove(listener);
+							listeners.Remove(listener);
 							throw new SpcfConfigChangeNotificationException(SpcfClass.ClassNameForObject(listener), moduleId, "A configuration change listener failed and has been removed from Notifier", e);
 						}
 					}
