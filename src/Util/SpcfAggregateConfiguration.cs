@@ -601,8 +601,7 @@ namespace Intuit.Spc.Foundations.Primary.Config.Util {
 
                 // Built from a ToImmutable snapshot, so the in-memory copy holds the entries as
                 // they were at this call.
-                ISpcfConfiguration copy = new SpcfInMemoryConfiguration(ToImmutable());
-                return copy;
+                return new SpcfInMemoryConfiguration(ToImmutable());
             }
         }
 

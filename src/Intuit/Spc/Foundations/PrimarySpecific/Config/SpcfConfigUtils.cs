@@ -50,9 +50,8 @@ namespace Intuit.Spc.Foundations.PrimarySpecific.Config {
         private static String GetConfigurationRoot() {
             // The application base directory, not the current working directory, so relative names
             // resolve the same way however the process was started.
-            String appBaseDirPath = System.AppDomain
+            return System.AppDomain
                 .CurrentDomain.SetupInformation.ApplicationBase;
-            return appBaseDirPath;
         }
 
         /// <summary>
@@ -114,9 +113,8 @@ namespace Intuit.Spc.Foundations.PrimarySpecific.Config {
             // Matches are taken from the original text, so placeholders inside substituted values
             // are not searched for.
             Match parameterMatch = Regex.Match(text, ConstantPattern);
-            String parameterText = null;
             while (parameterMatch.Success) {
-                parameterText = parameterMatch.Value;
+                String parameterText = parameterMatch.Value;
                 // Removes the 4-character prefix and the 2-character suffix. For example,
                 // "$$m.host$$" (length 10) gives Substring(4, 4) = "host".
                 String parameterKey = parameterText.Substring(
@@ -145,9 +143,8 @@ namespace Intuit.Spc.Foundations.PrimarySpecific.Config {
 
         private static string EscapeDollarSign(String value) {
             SpcfStringBuilder builder = SpcfFactory.Instance.CreateStringBuilder(value);
-            String buffer = builder.ToString();
             // The builder is rewritten only when the value contains at least one '$'.
-            Match match = Regex.Match(buffer, DollarSignPattern);
+            Match match = Regex.Match(builder.ToString(), DollarSignPattern);
             if (match.Success) {
                 builder.ReplaceAll(DollarSignPattern, DollarSignPattern);
             }
